@@ -166,7 +166,7 @@ namespace PB
 		{
 			PBResults pResults = new PBResults();
 
-			pResults.BoxSort = BoxSort.KaiGaiPlane;
+			pResults.BoxSort = BoxSort.DingZiPlane;
 			pResults.BoxLWH = BoxLWH;
 			pResults.BoxBII = BoxBII;
 			pResults.Distance = Distance;

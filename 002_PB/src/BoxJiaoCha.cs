@@ -99,10 +99,10 @@ namespace PB
                 {
                     lLaw = this.Offset.HOffset * this.BoxShapeCount.HBoxN - this.Distance.HNumber + this.YaoKou.HNumber;
 
-                    // The even branch leaves out the bite margin, while the odd branch adds it.
-                    // Because of operator order, the odd branch multiplies before dividing by 2.
+                    // Both branches add the bite margin. Because of operator order, the odd
+                    // branch multiplies before dividing by 2.
                     if(this.BoxShapeCount.VBoxN%2==0)
-                        wLaw = (this.Offset.VOffset2 + this.Offset.VOffset) * (this.BoxShapeCount.VBoxN / 2);
+                        wLaw = (this.Offset.VOffset2 + this.Offset.VOffset) * (this.BoxShapeCount.VBoxN / 2) + this.YaoKou.VNumber;
                     else
                         wLaw = (this.Offset.VOffset2 + this.Offset.VOffset) * (this.BoxShapeCount.VBoxN-1)/ 2 + this.Offset.VOffset +this.YaoKou.VNumber;
 
