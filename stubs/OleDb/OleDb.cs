@@ -75,8 +75,8 @@ namespace System.Data.OleDb
 
 	public class OleDbParameter
 	{
-		public string SourceColumn;
-		public object Value;
+		internal string SourceColumn;
+		internal object Value;
 		private DataRowVersion sourceVersion = DataRowVersion.Current;
 
 		public DataRowVersion SourceVersion
