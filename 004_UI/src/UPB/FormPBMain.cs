@@ -275,9 +275,11 @@ namespace UI.UPB
 			// Worked out first without drawing, for the size of the bitmap.
 			PBSize drawing;
 			string result = "盒型：" + boxSortNames[(int)boxSort] + "\r\n";
-			bool multi = hCount != 0 && vCount != 0 || paperLength != 0 && paperWidth != 0;
-			if (hCount != 0 && vCount != 0)
-				drawing = this.cpb.paintMultiDP(boxSort, boxLWH, boxBII, distance, new PBCount(hCount, vCount), false).PaperSize;
+			PBCount dpCount = new PBCount(hCount, vCount);
+			bool fixedCount = hCount != 0 && vCount != 0;
+			bool multi = fixedCount || paperLength != 0 && paperWidth != 0;
+			if (fixedCount)
+				drawing = this.cpb.paintMultiDP(boxSort, boxLWH, boxBII, distance, dpCount, false).PaperSize;
 			else if (multi)
 				drawing = new PBSize(paperLength, paperWidth);
 			else
@@ -289,8 +291,8 @@ namespace UI.UPB
 
 			Bitmap bitmap = new Bitmap(Math.Max(drawing.HNumber, 1), Math.Max(drawing.VNumber, 1));
 			this.cpb.Canvas = Graphics.FromImage(bitmap);
-			if (hCount != 0 && vCount != 0)
-				this.lastResults = this.cpb.paintMultiDP(boxSort, boxLWH, boxBII, distance, new PBCount(hCount, vCount), true);
+			if (fixedCount)
+				this.lastResults = this.cpb.paintMultiDP(boxSort, boxLWH, boxBII, distance, dpCount, true);
 			else if (multi)
 				this.lastResults = this.cpb.paintMulti(boxSort, boxLWH, boxBII, new PBSize(paperLength, paperWidth), distance, true);
 			else
