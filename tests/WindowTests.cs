@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -18,7 +19,12 @@ public class WindowTests
 	// A mouse click on a control that isn't a button.
 	static void Click(Control control)
 	{
-		typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
+		Raise(control, "OnClick");
+	}
+
+	static void Raise(Control control, string handler)
+	{
+		typeof(Control).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
 	}
 
 	// The main window on copies of the databases, created directly behind the trial check.
@@ -58,6 +64,16 @@ public class WindowTests
 			Find<Button>(form, "buttonBoxSort").PerformClick();
 			PanelBoxSort picker = Find<PanelBoxSort>(form, "PanelBoxSort");
 			Assert.True(picker.Visible);
+			// Mono raises a leave on the new window that a border change gives the picture under
+			// the pointer: the highlight stays until the pointer is off it.
+			PictureBox shuangGai = Find<PictureBox>(picker, "pictureBoxShuangGai");
+			Cursor.Position = shuangGai.PointToScreen(new Point(60, 45));
+			Raise(shuangGai, "OnMouseEnter");
+			Raise(shuangGai, "OnMouseLeave");
+			Assert.Equal(BorderStyle.None, shuangGai.BorderStyle);
+			Cursor.Position = new Point(0, 0);
+			Raise(shuangGai, "OnMouseLeave");
+			Assert.Equal(BorderStyle.FixedSingle, shuangGai.BorderStyle);
 			Click(Find<PictureBox>(picker, "pictureBoxJiaoCha"));
 			Assert.Equal(BoxSort.JiaoCha, form.BoxSort);
 			Assert.False(picker.Visible);

@@ -231,6 +231,9 @@ namespace UI.UPB
 
 		private void pictureBoxLeave(object sender, EventArgs e)
 		{
+			// Mono gives a PictureBox a new window when its border changes, and that raises a
+			// leave while the pointer is still on it: keep the highlight then.
+			if (((PictureBox) sender).Visible && ((PictureBox) sender).RectangleToScreen(((PictureBox) sender).ClientRectangle).Contains(Control.MousePosition)) return;
 			((PictureBox) sender).BorderStyle = BorderStyle.FixedSingle;
 		}
 
