@@ -233,7 +233,8 @@ namespace UI.UPB
 		{
 			// Mono gives a PictureBox a new window when its border changes, and that raises a
 			// leave while the pointer is still on it: keep the highlight then.
-			if (((PictureBox) sender).Visible && ((PictureBox) sender).RectangleToScreen(((PictureBox) sender).ClientRectangle).Contains(Control.MousePosition)) return;
+			PictureBox box = (PictureBox) sender;
+			if (box.Visible && box.RectangleToScreen(box.ClientRectangle).Contains(Control.MousePosition)) return;
 			((PictureBox) sender).BorderStyle = BorderStyle.FixedSingle;
 		}
 
