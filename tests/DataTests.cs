@@ -70,6 +70,30 @@ public class DataTests
 	}
 
 	[Fact]
+	public void PaperDataNumbersTheFirstRowAndKeepsTheNumberItSaved()
+	{
+		Databases.Copy();
+		PaperData paperData = new PaperData();
+		foreach (DataRow row in paperData.PaperDataSet.Tables["PaperStandard"].Select())
+			Assert.True(paperData.Del(Convert.ToInt32(row["编号"])));
+		Assert.True(paperData.Save());
+
+		PaperData empty = new PaperData();
+		DataRow first = empty.CreateNewRow();
+		first["纸张标准"] = "特规";
+		first["开幅"] = 2;
+		Assert.Equal(1, empty.Add(first));
+		Assert.True(empty.Save());
+		// Changed again before reloading: the database holds the row under Add's number.
+		DataRow changed = empty.CreateNewRow();
+		changed.ItemArray = empty.FindDetail("特规", "2").ItemArray;
+		changed["备注"] = "改过";
+		Assert.Equal(1, empty.Update(changed));
+		Assert.True(empty.Save());
+		Assert.Equal("改过", new PaperData().FindDetail("特规", "2")["备注"]);
+	}
+
+	[Fact]
 	public void LayoutsAreSavedListedOpenedAndDeleted()
 	{
 		Databases.Copy();

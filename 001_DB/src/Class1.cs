@@ -333,8 +333,8 @@ namespace DB
 				{
 					object newID = tabPaperStandard.Compute("Max(编号)","");
 					// The new number is one past the current maximum; with a largest 编号 of 12 the
-					// new row gets 13.
-					newID =Convert.ToInt32( newID ) + 1 ;
+					// new row gets 13, and the first row of an empty table gets 1.
+					newID =( newID == DBNull.Value ? 0 : Convert.ToInt32( newID ) ) + 1 ;
 					newRow["编号"] = newID ;
 					tabPaperStandard.Rows.Add ( newRow );
 
@@ -414,13 +414,14 @@ namespace DB
 
 			#region
 			// 插入命令
-			String InsertCmdText = "INSERT INTO PaperStandard(纸张标准,开幅,规格1,开法1,余边1,规格2,开法2,余边2,规格3,开法3,余边3,规格4,开法4,余边4,规格5,开法5,余边5,备注) VALUES(@纸张标准,@开幅,@规格1,@开法1,@余边1,@规格2,@开法2,@余边2,@规格3,@开法3,@余边3,@规格4,@开法4,@余边4,@规格5,@开法5,@余边5,@备注)";
-			// The insert does not send 编号, so the number assigned in Add only lives in the
-			// DataSet.
+			String InsertCmdText = "INSERT INTO PaperStandard(编号,纸张标准,开幅,规格1,开法1,余边1,规格2,开法2,余边2,规格3,开法3,余边3,规格4,开法4,余边4,规格5,开法5,余边5,备注) VALUES(@编号,@纸张标准,@开幅,@规格1,@开法1,@余边1,@规格2,@开法2,@余边2,@规格3,@开法3,@余边3,@规格4,@开法4,@余边4,@规格5,@开法5,@余边5,@备注)";
+			// The insert sends the 编号 that Add gave, so the database keeps the number that the
+			// DataSet holds and a later Update or Del finds the row.
 			adaCustomer.InsertCommand = new OleDbCommand ( InsertCmdText , OConn );
 			// OLE DB binds parameters by position, not by name, so these Add calls must follow the
 			// placeholder order in InsertCmdText exactly; reordering either one silently shifts
 			// values between columns.
+			adaCustomer.InsertCommand.Parameters.Add( "@编号" , System.Data.OleDb.OleDbType.Integer , 4 , "编号" );
 			adaCustomer.InsertCommand.Parameters.Add( "@纸张标准" , System.Data.OleDb.OleDbType.Char , 15 , "纸张标准" );
 			adaCustomer.InsertCommand.Parameters.Add( "@开幅" , System.Data.OleDb.OleDbType.Char , 15 , "开幅" );
 			adaCustomer.InsertCommand.Parameters.Add( "@规格1" , System.Data.OleDb.OleDbType.Char , 15 , "规格1" );
