@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using PB;
 using Xunit;
@@ -40,6 +41,32 @@ public class LayoutTests
 		Assert.Equal(expected, Summary(r));
 		Assert.Equal(sort, r.BoxSort);
 		Assert.Equal(Sheet, r.PaperSize);
+	}
+
+	// The count on the turned sheet, for the hint, leaves the sheet as it was for the next call.
+	[Theory]
+	[InlineData(typeof(Plane))]
+	[InlineData(typeof(BoxEllipse))]
+	[InlineData(typeof(BoxEllipsePlane))]
+	[InlineData(typeof(BoxShuangGai))]
+	[InlineData(typeof(BoxJiaoCha))]
+	[InlineData(typeof(BoxYaoHe))]
+	[InlineData(typeof(BoxDingZi))]
+	[InlineData(typeof(BoxDingZiPlane))]
+	[InlineData(typeof(BoxKaiGai))]
+	[InlineData(typeof(BoxKaiGaiPlane))]
+	[InlineData(typeof(BoxKaiGaiS))]
+	[InlineData(typeof(BoxTiHe))]
+	[InlineData(typeof(BoxShiZi))]
+	[InlineData(typeof(BoxShiZiPlane))]
+	public void ResultsLeaveTheSheetAsItWas(Type style)
+	{
+		BoxShape shape = (BoxShape)Activator.CreateInstance(style);
+		shape.setValues(new BoxLWH(200, 100, 150), new BoxBII(15, 20, 15, 10), Sheet, Gap);
+		Func<PBResults> results = (Func<PBResults>)Delegate.CreateDelegate(typeof(Func<PBResults>), shape, "results");
+		string first = Summary(results());
+		Assert.Equal(first, Summary(results()));
+		Assert.Equal(Sheet, shape.Paper);
 	}
 
 	[Fact]

@@ -198,9 +198,10 @@ namespace PB
 			}
 			//横竖拼法是否一致
 			int a= BoxShapeCount.BoxCount;
-			// Paper is transposed to compare both orientations and is left transposed afterwards.
+			// Paper is transposed to compare both orientations, then turned back.
 			Paper = new PBSize(Paper.VNumber,Paper.HNumber); 
 			int b = BoxShapeCount.BoxCount;
+			Paper = new PBSize(Paper.VNumber,Paper.HNumber);
 			if(a==b) if(DPCount.HBoxN ==0)al.Add("此结构横竖拼法一致");
 
 			al.Add("此结构可采用穿插和矩形二种拼法");

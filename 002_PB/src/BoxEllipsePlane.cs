@@ -148,10 +148,11 @@ namespace PB
 
             ArrayList PBMessages = new ArrayList();
             int tmp = this.BoxShapeCount.BoxCount;
-            // The sheet is swapped in place and stays swapped after this call. Counts read after
-            // this line use the turned sheet, so tmp and tmpc compare the two orientations.
+            // The sheet is swapped in place and back again after one count. Counts read between
+            // the two swaps use the turned sheet, so tmp and tmpc compare the two orientations.
             this.Paper = new PBSize(this.Paper.VNumber, this.Paper.HNumber);
             int tmpc = this.BoxShapeCount.BoxCount;
+            this.Paper = new PBSize(this.Paper.VNumber, this.Paper.HNumber);
             // Only when no fixed count is set, because a fixed count ignores the sheet and would
             // always match.
             if (tmp == tmpc) if (base.DPCount.HBoxN ==0)PBMessages.Add("此结构横竖拼法一致");

@@ -297,11 +297,12 @@ namespace PB
                     }
                 }
             }
-            // The swap below changes Paper for later readers, in the same way as in the other box
-            // styles.
+            // The sheet is turned for one count and turned back, in the same way as in the other
+            // box styles.
             tmp = BoxShapeCount.BoxCount;
             this.Paper = new PBSize(this.Paper.VNumber, this.Paper.HNumber);
             int tmpc = this.BoxShapeCount.BoxCount;
+            this.Paper = new PBSize(this.Paper.VNumber, this.Paper.HNumber);
             if (tmp == tmpc) if (base.DPCount.HBoxN == 0) PBMessages.Add("此结构横竖拼法一致");
             result.PBMessages = PBMessages;
             return result;

@@ -327,6 +327,7 @@ namespace PB
             int tmp = this.BoxShapeCount.BoxCount;
             this.Paper = new PBSize(this.Paper.VNumber, this.Paper.HNumber);
             int tmpc = this.BoxShapeCount.BoxCount;
+            this.Paper = new PBSize(this.Paper.VNumber, this.Paper.HNumber);
             if (tmp == tmpc) if (base.DPCount.HBoxN == 0) PBMessages.Add("此结构横竖拼法一致");
             PBMessages.Add("此结构可采用穿插和矩形二种拼法");
             result.PBMessages = PBMessages;

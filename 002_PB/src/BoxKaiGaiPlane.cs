@@ -238,10 +238,11 @@ namespace PB
             result.UniteLAW = BoxShapeUniteLAW;
             ArrayList msg = new ArrayList();
             int count1 = BoxShapeCount.BoxCount;
-            // Paper is swapped in place to test the turned sheet, so the object keeps the turned
-            // size after this call, and a second call swaps it back.
+            // Paper is swapped in place to test the turned sheet, and swapped back after the
+            // count.
             Paper = new PBSize(Paper.VNumber, Paper.HNumber);
             int count2 = BoxShapeCount.BoxCount;
+            Paper = new PBSize(Paper.VNumber, Paper.HNumber);
             // The "same either way" message is added only when the count was computed from the
             // sheet.
             if (count1 == count2) if (DPCount.HBoxN == 0) msg.Add("此结构横竖拼法一致");

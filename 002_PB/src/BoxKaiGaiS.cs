@@ -235,9 +235,10 @@ namespace PB
             result.UniteLAW = BoxShapeUniteLAW;
             ArrayList msg = new ArrayList();
             int count1 = BoxShapeCount.BoxCount;
-            // Paper is swapped in place to compare the turned yield and is not restored.
+            // Paper is swapped in place to compare the turned yield and then restored.
             Paper = new PBSize(Paper.VNumber, Paper.HNumber);
             int count2 = BoxShapeCount.BoxCount;
+            Paper = new PBSize(Paper.VNumber, Paper.HNumber);
             // This message is only added when the count came from the sheet, not from DPCount.
             if (count1 == count2) if (DPCount.HBoxN == 0) msg.Add("此结构横竖拼法一致");
             msg.Add("此结构只能采用矩形拼法.");

@@ -222,10 +222,11 @@ namespace PB
                     msg.Add("竖向 差 " + differ + "mm，你可以适当调整粘位，插舌或间距，否则只能另择开幅。");
                 }
             int count1 = BoxShapeCount.BoxCount;
-            // Paper is swapped in place to compare the yield on the turned sheet, and it stays
-            // swapped afterwards.
+            // Paper is swapped in place to compare the yield on the turned sheet, and it is
+            // swapped back afterwards.
             Paper = new PBSize(Paper.VNumber, Paper.HNumber);
             int count2 = BoxShapeCount.BoxCount;
+            Paper = new PBSize(Paper.VNumber, Paper.HNumber);
             if (count1 == count2) if (DPCount.HBoxN == 0) msg.Add("此结构横竖拼法一致");
             msg.Add("此结构可采用穿插和矩形二种拼法");
             result.PBMessages = msg;

@@ -198,10 +198,11 @@ namespace PB
 
 			int shape=BoxShapeCount.BoxCount;
 			// Paper is swapped before counting again so the count for the turned sheet can be
-			// compared; the swap is left in place afterwards.
+			// compared; it is swapped back afterwards.
 			Paper=new PBSize(Paper.VNumber,Paper.HNumber);
 			if(shape==BoxShapeCount.BoxCount)
 				if(DPCount.HBoxN==0) list.Add("此结构横竖拼法一致");
+			Paper=new PBSize(Paper.VNumber,Paper.HNumber);
 			list.Add("此结构可采用穿插和矩形二种拼法");
 			pbr.PBMessages=list;
 			return pbr;

@@ -207,6 +207,7 @@ namespace PB
 			Paper=new PBSize(Paper.VNumber,Paper.HNumber);
 			if(shape==BoxShapeCount.BoxCount)
 				if(DPCount.HBoxN==0) list.Add("此结构横竖拼法一致");
+			Paper=new PBSize(Paper.VNumber,Paper.HNumber);
 			pbr.PBMessages=list;
 			return pbr;	
 		}

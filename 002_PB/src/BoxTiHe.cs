@@ -195,6 +195,7 @@ namespace PB
 			Paper=new PBSize(Paper.VNumber,Paper.HNumber);
 			if(shape==BoxShapeCount.BoxCount)
 				if(DPCount.HBoxN==0) list.Add("此结构横竖拼法一致");
+			Paper=new PBSize(Paper.VNumber,Paper.HNumber);
 			list.Add("此结构只能采用矩形拼法.");
 			pbr.PBMessages=list;
 			return pbr;

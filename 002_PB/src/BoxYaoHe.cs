@@ -219,10 +219,11 @@ namespace PB
 			}
 
 			int tempcount = this.BoxShapeCount.BoxCount;
-			// Swapping the paper makes later count reads use the rotated sheet, and this instance
-			// keeps the swapped paper afterwards.
+			// Swapping the paper makes the next count read use the rotated sheet; it is swapped
+			// back after that count.
 			this.Paper = new PBSize(this.Paper.VNumber,this.Paper.HNumber);
 			int tempcount2 = this.BoxShapeCount.BoxCount;
+			this.Paper = new PBSize(this.Paper.VNumber,this.Paper.HNumber);
 			
 			// Equal counts both ways are reported only for paper-fitted layouts.
 			if (tempcount == tempcount2)

@@ -149,9 +149,10 @@ namespace PB
 
 			ArrayList pbmessages = new ArrayList();
 			int tempcount = this.BoxShapeCount.BoxCount;
-			// Swapping leaves this instance holding the rotated paper after results returns.
+			// The paper is turned for one count, then turned back.
 			this.Paper = new PBSize(this.Paper.VNumber,this.Paper.HNumber);
 			int tempcount2 = this.BoxShapeCount.BoxCount;
+			this.Paper = new PBSize(this.Paper.VNumber,this.Paper.HNumber);
 			
 			if (tempcount == tempcount2)
 				if (this.DPCount.HBoxN == 0)
