@@ -19,7 +19,7 @@ public class LayoutTests
 	// worked out by hand from the style's formulas on a 1092*787 sheet with 2 mm gaps.
 	[Theory]
 	[InlineData(BoxSort.Plane, 200, 100, 0, 0, 0, 0, 0, "200*100 5/0 7/0 35 84*75 1008*712")]
-	[InlineData(BoxSort.Ellipse, 200, 100, 0, 0, 0, 0, 0, "200*100 5/4 8/0 36 84*73 1008*714")]
+	[InlineData(BoxSort.Ellipse, 200, 100, 0, 0, 0, 0, 0, "200*100 5/4 8/0 36 84*71 1008*716")]
 	[InlineData(BoxSort.EllipsePlane, 200, 100, 0, 0, 0, 0, 0, "200*100 5/0 7/0 35 84*75 1008*712")]
 	[InlineData(BoxSort.ShuangGai, 200, 100, 150, 15, 20, 15, 0, "615*390 1/0 2/0 2 477*125 615*662")]
 	[InlineData(BoxSort.JiaoCha, 200, 100, 150, 15, 20, 15, 10, "615*280 1/0 3/0 3 477*65 615*722")]
@@ -30,7 +30,7 @@ public class LayoutTests
 	[InlineData(BoxSort.KaiGaiPlane, 100, 50, 40, 0, 15, 10, 0, "200*195 5/0 4/0 20 84*1 1008*786")]
 	[InlineData(BoxSort.KaiGaiS, 100, 50, 40, 0, 0, 10, 0, "200*220 5/0 3/0 15 84*123 1008*664")]
 	[InlineData(BoxSort.TiHe, 100, 50, 40, 10, 15, 0, 8, "310*88 3/0 8/0 24 158*69 934*718")]
-	[InlineData(BoxSort.ShiZi, 100, 50, 40, 0, 15, 0, 0, "280*210 3/3 5/0 15 107*51 985*736")]
+	[InlineData(BoxSort.ShiZi, 100, 50, 40, 0, 15, 0, 0, "280*210 3/3 5/0 15 107*49 985*738")]
 	[InlineData(BoxSort.ShiZiPlane, 100, 50, 40, 0, 15, 0, 0, "280*210 3/0 3/0 9 248*153 844*634")]
 	public void PaintMultiLaysEachStyleOnASheet(BoxSort sort, int l, int w, int h, int binding, int insert, int inner, int bottom, string expected)
 	{
@@ -78,6 +78,9 @@ public class LayoutTests
 		Assert.Equal(new PBSize(1232, 660), r.PaperSize);
 		Assert.Equal(4, r.BoxShapeCount.BoxCount);
 		Assert.Equal(new PBLeft(0, 0), r.PaperLeft);
+		// Staggered rows: the last one reaches a whole blank below its pitch, with no gap after it.
+		Assert.Equal(new PBSize(503, 188), new CPB().paintMultiDP(BoxSort.Ellipse, new BoxLWH(200, 100), new BoxBII(), Gap, new PBCount(2, 2), false).PaperSize);
+		Assert.Equal(342, new CPB().paintMultiDP(BoxSort.ShiZi, new BoxLWH(100, 50, 40), new BoxBII(0, 15, 0), Gap, new PBCount(1, 2), false).PaperSize.VNumber);
 	}
 
 	[Fact]

@@ -80,7 +80,7 @@ namespace PB
 					else
 						hNumber = Paper.HNumber - YaoKou.HNumber - BoxShapeCount.HBoxN*Offset.HOffset+Distance.HNumber;
 
-					vNumber = Paper.VNumber - YaoKou.VNumber - BoxShapeCount.VBoxN*Offset.VOffset -(BoxShapeLAW.VNumber-Offset.VOffset) + Distance.VNumber;
+					vNumber = Paper.VNumber - YaoKou.VNumber - BoxShapeCount.VBoxN*Offset.VOffset -(BoxShapeLAW.VNumber-Offset.VOffset);
 				}
 				else
 				{
@@ -113,9 +113,10 @@ namespace PB
 			{
 				if(DPCount.HBoxN != 0)//已知盒型数量
 				{
-					// The staggered odd rows add InnerOffset to the total width.
+					// The staggered odd rows add InnerOffset to the total width; the last row
+					// reaches a whole blank below its pitch.
 					int hNumber = Offset.HOffset * BoxShapeCount.HBoxN- Distance.HNumber + InnerOffset + YaoKou.HNumber;
-					int vNumber = Offset.VOffset * BoxShapeCount.VBoxN- Distance.VNumber + YaoKou.VNumber; 
+					int vNumber = Offset.VOffset * BoxShapeCount.VBoxN+ (BoxShapeLAW.VNumber-Offset.VOffset) + YaoKou.VNumber; 
 					return new PBSize(hNumber,vNumber);
 				}
 				else//由纸张换算而来

@@ -86,7 +86,7 @@ namespace PB
                         HLeft = Paper.HNumber - YaoKou.HNumber - BoxShapeCount.HBoxN * Offset.HOffset + Distance.HNumber;
                     // The overhang of the last row beyond its pitch is also taken from the
                     // vertical leftover.
-                    VLeft = Paper.VNumber - YaoKou.VNumber - BoxShapeCount.VBoxN * Offset.VOffset - (BoxShapeLAW.VNumber - Offset.VOffset) + Distance.VNumber;
+                    VLeft = Paper.VNumber - YaoKou.VNumber - BoxShapeCount.VBoxN * Offset.VOffset - (BoxShapeLAW.VNumber - Offset.VOffset);
                 }
                 else
                 {
@@ -117,7 +117,7 @@ namespace PB
                     // The fixed-count width includes the half-pitch shift of odd rows; the height
                     // includes the last row's overhang.
                     int UniteLAWH = Offset.HOffset * BoxShapeCount.HBoxN - Distance.HNumber + InnerOffset+YaoKou.HNumber;
-                    int UniteLAWV = Offset.VOffset * BoxShapeCount.VBoxN + (BoxShapeLAW.VNumber-Offset.VOffset) - Distance.VNumber + YaoKou.VNumber;
+                    int UniteLAWV = Offset.VOffset * BoxShapeCount.VBoxN + (BoxShapeLAW.VNumber-Offset.VOffset) + YaoKou.VNumber;
                     return new PBSize(UniteLAWH, UniteLAWV);
                 }
                 else
