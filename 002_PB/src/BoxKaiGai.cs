@@ -91,9 +91,9 @@ namespace PB
                 }
 
                 vBoxN = (Paper.VNumber - YaoKou.VNumber) / Offset.VOffset ;
-                // This compares the remainder with a full pitch. The remainder after integer
-                // division is always smaller than the pitch, so this never adds a row.
-                if ((Paper.VNumber - YaoKou.VNumber - vBoxN * Offset.VOffset) >= Offset.VOffset) vBoxN++;
+                // The last row of an "up" column needs a pitch less the gap after it, so a
+                // remainder that holds that adds a row.
+                if ((Paper.VNumber - YaoKou.VNumber - vBoxN * Offset.VOffset) >= Offset.VOffset - Distance.VNumber) vBoxN++;
 
                 vBoxN2 = vBoxN;
                 // Odd columns are drawn "up" and shifted down by InnerOffset, so they may hold one
