@@ -22,7 +22,11 @@ namespace PB
 		{
 		}
 
-		protected void openConn()
+		/// <summary>
+		/// False when the database can't be opened; the callers then run no command on the
+		/// closed connection.
+		/// </summary>
+		protected bool openConn()
 		{
 			myConnection = new OleDbConnection();
 			myConnection.ConnectionString = connectionString;
@@ -30,10 +34,12 @@ namespace PB
 			try
 			{
 				myConnection.Open();
+				return true;
 			}
 			catch(OleDbException er)
 			{
 				MessageBox.Show( "打开此资料失败！因为:\n\n" + er.Message.ToString()+ "", "错误提示", MessageBoxButtons.OK, MessageBoxIcon.Error );
+				return false;
 			}		
 		}
 
@@ -80,7 +86,7 @@ namespace PB
 				+ tableName 
 				+ where;
 			
-			openConn();
+			if (!openConn()) return null;
 			OleDbCommand myCommand = new OleDbCommand(selectStr, myConnection);
 			OleDbDataReader myDataReader;
 
@@ -107,7 +113,7 @@ namespace PB
 		/// <returns>OleDbDataReader</returns>
 		protected OleDbDataReader selectCommand ( string selectStr )
 		{
-			openConn();
+			if (!openConn()) return null;
 			OleDbCommand myCommand = new OleDbCommand(selectStr, myConnection);
 			OleDbDataReader myDataReader;
 
@@ -163,7 +169,7 @@ namespace PB
 				+ valsList
 				+ ")";
 			
-			openConn();
+			if (!openConn()) return false;
 			OleDbCommand myCommand = new OleDbCommand(insertStr, myConnection);
 
 			for ( i=0; i<values.Count; i++ )
@@ -194,7 +200,7 @@ namespace PB
 		/// <returns>bool</returns>
 		protected bool insertCommand ( string insertStr )
 		{
-			openConn();
+			if (!openConn()) return false;
 			OleDbCommand myCommand = new OleDbCommand(insertStr, myConnection);
 
 			try
@@ -252,7 +258,7 @@ namespace PB
 
 			string deleteStr = "DELETE FROM " + tableName + where;
 
-			openConn();
+			if (!openConn()) return false;
 
 			OleDbCommand myCommand = new OleDbCommand( deleteStr, myConnection );
 
