@@ -71,6 +71,9 @@ public class WindowTests
 			Raise(shuangGai, "OnMouseEnter");
 			Raise(shuangGai, "OnMouseLeave");
 			Assert.Equal(BorderStyle.None, shuangGai.BorderStyle);
+			// The bordered area raises a leave as the pointer moves on inside it, onto a picture.
+			Raise(Find<Panel>(picker, "panelBorder"), "OnMouseLeave");
+			Assert.True(picker.Visible);
 			Cursor.Position = new Point(0, 0);
 			Raise(shuangGai, "OnMouseLeave");
 			Assert.Equal(BorderStyle.FixedSingle, shuangGai.BorderStyle);
@@ -206,6 +209,11 @@ public class WindowTests
 			form.Show();
 			Find<Button>(form, "buttonImport").PerformClick();
 			Find<TextBox>(form, "textBoxImportPath").Text = old;
+			// An empty folder box copies and saves nothing.
+			Find<TextBox>(form, "textBoxDBFileName").Text = "";
+			Find<Button>(form, "buttonOK").PerformClick();
+			Assert.True(form.Visible);
+			Assert.False(File.Exists(Path.Combine(work, "config.ini")));
 			Find<TextBox>(form, "textBoxDBFileName").Text = target;
 			Find<Button>(form, "buttonOK").PerformClick();
 			Assert.True(File.Exists(Path.Combine(target, "ysdb.dat")) && File.Exists(Path.Combine(target, "data.pbd")));

@@ -243,6 +243,8 @@ namespace UI.UDB
         private void buttonOK_Click(object sender, System.EventArgs e)
         {
             string tpath=this.textBoxDBFileName.Text.Trim();
+            // An empty box names no folder: nothing is copied or saved.
+            if (tpath=="") return;
             string opath="";
             string npath="";
             if(this.textBoxImportPath.Text.Trim()!="")
@@ -261,7 +263,7 @@ namespace UI.UDB
                 int f=CopyDBData(opath,npath);
                 if (f!=1) return;
             }
-              OutputDBPath(tpath);
+              if (OutputDBPath(tpath)!=1) return;
               this.Close();
 
             
@@ -307,7 +309,7 @@ namespace UI.UDB
         private void buttonDefault_Click(object sender, System.EventArgs e)
         {
             string tpath=Environment.CurrentDirectory+"\\Data";
-            OutputDBPath(tpath);
+            if (OutputDBPath(tpath)!=1) return;
             this.Close();
         }
 

@@ -214,10 +214,12 @@ namespace UI.UPB
 
 		/// <summary>
 		/// Leaving the bordered area closes this panel, so the owner must set formPBMain before the
-		/// pointer can enter or leave it.
+		/// pointer can enter or leave it. Moving onto a picture or the scroll bar inside it also
+		/// raises a leave, and keeps the panel open.
 		/// </summary>
 		private void panelBorder_MouseLeave(object sender, EventArgs e)
 		{
+			if (this.panelBorder.RectangleToScreen(this.panelBorder.ClientRectangle).Contains(Control.MousePosition)) return;
 			this.formPBMain.closePanelBoxSort();
 		}
 
