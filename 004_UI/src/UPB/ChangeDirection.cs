@@ -26,8 +26,9 @@ namespace UI.UPB
 			InitializeComponent();
 			
 			canvas   =pictureBox.CreateGraphics() ;
-			// The second assignment replaces the first, so all drawing goes into the off-screen
-			// 60x60 bitmap, not onto the picture box surface.
+			// The picture box's Graphics is released and replaced, so all drawing goes into the
+			// off-screen 60x60 bitmap, not onto the picture box surface.
+			canvas.Dispose();
 			canvas = Graphics.FromImage(pic) ;
 		}
 
@@ -42,6 +43,11 @@ namespace UI.UPB
 				{
 					components.Dispose();
 				}
+				canvas.Dispose();
+				pic.Dispose();
+				pen.Dispose();
+				brush.Dispose();
+				brushBlack.Dispose();
 			}
 			base.Dispose( disposing );
 		}
