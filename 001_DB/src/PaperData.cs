@@ -70,8 +70,7 @@ namespace DB
 
 		protected int GetMaxID(string key,string table)
 		{
-			int nMaxID = 0;
-			return nMaxID;
+			return 0;
 		}
 
 		/// <summary>
@@ -155,9 +154,8 @@ namespace DB
 					}
 					return aryList ;
 				}
-				catch( Exception ex)
+				catch( Exception )
 				{
-					string strError = ex.Message ;
 					return null;
 				}
 			}
@@ -184,9 +182,8 @@ namespace DB
 					}
 					return aryList ;
 				}
-				catch( Exception ex)
+				catch( Exception )
 				{
-					string strError = ex.Message ;
 					return null;
 				}
 			}
@@ -296,15 +293,11 @@ namespace DB
 					// match is returned.
 					DataRow[] rows = tabPaper.Select( "纸张标准='" + paperStandard.Replace( "'" , "''" )  +"' AND 开幅='"  + kaifu.Replace( "'" , "''" ) + "'" );
 					if( rows.Length != 0 )
-					{
-						DataRow row = rows[0];
-						return row;
-					}
+						return rows[0];
 					return null;
 				}
-				catch( Exception ex)
+				catch( Exception )
 				{
-					string strError = ex.Message;
 					return null;
 				}
 			}
@@ -347,9 +340,8 @@ namespace DB
 					return -1 ;
 				}
 			}
-			catch( Exception ex)
+			catch( Exception )
 			{
-				string strError = ex.Message ;
 				return -1 ;
 			}
 		}
@@ -379,9 +371,8 @@ namespace DB
 
 				return 1 ;
 			}
-			catch( Exception ex)
+			catch( Exception )
 			{
-				string strError = ex.Message ;
 				return -1 ;
 			}
 		}
@@ -400,9 +391,8 @@ namespace DB
 
 				return true ;
 			}
-			catch( Exception ex)
+			catch( Exception )
 			{
-				string strError = ex.Message ;
 				return false ;
 			}
 		}
@@ -410,70 +400,70 @@ namespace DB
 		public bool Save()
 		{
 			string strSQL = "Select * from PaperStandard";
-			OleDbDataAdapter adaCustomer = new OleDbDataAdapter( strSQL , OConn );
+			OleDbDataAdapter adaPaper = new OleDbDataAdapter( strSQL , OConn );
 
 			#region
 			// 插入命令
 			String InsertCmdText = "INSERT INTO PaperStandard(编号,纸张标准,开幅,规格1,开法1,余边1,规格2,开法2,余边2,规格3,开法3,余边3,规格4,开法4,余边4,规格5,开法5,余边5,备注) VALUES(@编号,@纸张标准,@开幅,@规格1,@开法1,@余边1,@规格2,@开法2,@余边2,@规格3,@开法3,@余边3,@规格4,@开法4,@余边4,@规格5,@开法5,@余边5,@备注)";
 			// The insert sends the 编号 that Add gave, so the database keeps the number that the
 			// DataSet holds and a later Update or Del finds the row.
-			adaCustomer.InsertCommand = new OleDbCommand ( InsertCmdText , OConn );
+			adaPaper.InsertCommand = new OleDbCommand ( InsertCmdText , OConn );
 			// OLE DB binds parameters by position, not by name, so these Add calls must follow the
 			// placeholder order in InsertCmdText exactly; reordering either one silently shifts
 			// values between columns.
-			adaCustomer.InsertCommand.Parameters.Add( "@编号" , System.Data.OleDb.OleDbType.Integer , 4 , "编号" );
-			adaCustomer.InsertCommand.Parameters.Add( "@纸张标准" , System.Data.OleDb.OleDbType.Char , 15 , "纸张标准" );
-			adaCustomer.InsertCommand.Parameters.Add( "@开幅" , System.Data.OleDb.OleDbType.Char , 15 , "开幅" );
-			adaCustomer.InsertCommand.Parameters.Add( "@规格1" , System.Data.OleDb.OleDbType.Char , 15 , "规格1" );
-			adaCustomer.InsertCommand.Parameters.Add( "@开法1" , System.Data.OleDb.OleDbType.Char , 15 , "开法1" );
-			adaCustomer.InsertCommand.Parameters.Add( "@余边1" , System.Data.OleDb.OleDbType.Char , 15 , "余边1" );
-			adaCustomer.InsertCommand.Parameters.Add( "@规格2" , System.Data.OleDb.OleDbType.Char , 15 , "规格2" );
-			adaCustomer.InsertCommand.Parameters.Add( "@开法2" , System.Data.OleDb.OleDbType.Char , 15 , "开法2" );
-			adaCustomer.InsertCommand.Parameters.Add( "@余边2" , System.Data.OleDb.OleDbType.Char , 15 , "余边2" );
-			adaCustomer.InsertCommand.Parameters.Add( "@规格3" , System.Data.OleDb.OleDbType.Char , 15 , "规格3" );
-			adaCustomer.InsertCommand.Parameters.Add( "@开法3" , System.Data.OleDb.OleDbType.Char , 15 , "开法3" );
-			adaCustomer.InsertCommand.Parameters.Add( "@余边3" , System.Data.OleDb.OleDbType.Char , 15 , "余边3" );
-			adaCustomer.InsertCommand.Parameters.Add( "@规格4" , System.Data.OleDb.OleDbType.Char , 15 , "规格4" );
-			adaCustomer.InsertCommand.Parameters.Add( "@开法4" , System.Data.OleDb.OleDbType.Char , 15 , "开法4" );
-			adaCustomer.InsertCommand.Parameters.Add( "@余边4" , System.Data.OleDb.OleDbType.Char , 15 , "余边4" );
-			adaCustomer.InsertCommand.Parameters.Add( "@规格5" , System.Data.OleDb.OleDbType.Char , 15 , "规格5" );
-			adaCustomer.InsertCommand.Parameters.Add( "@开法5" , System.Data.OleDb.OleDbType.Char , 15 , "开法5" );
-			adaCustomer.InsertCommand.Parameters.Add( "@余边5" , System.Data.OleDb.OleDbType.Char , 15 , "余边5" );
-			adaCustomer.InsertCommand.Parameters.Add( "@备注" , System.Data.OleDb.OleDbType.VarChar , 200 , "备注" );
+			adaPaper.InsertCommand.Parameters.Add( "@编号" , System.Data.OleDb.OleDbType.Integer , 4 , "编号" );
+			adaPaper.InsertCommand.Parameters.Add( "@纸张标准" , System.Data.OleDb.OleDbType.Char , 15 , "纸张标准" );
+			adaPaper.InsertCommand.Parameters.Add( "@开幅" , System.Data.OleDb.OleDbType.Char , 15 , "开幅" );
+			adaPaper.InsertCommand.Parameters.Add( "@规格1" , System.Data.OleDb.OleDbType.Char , 15 , "规格1" );
+			adaPaper.InsertCommand.Parameters.Add( "@开法1" , System.Data.OleDb.OleDbType.Char , 15 , "开法1" );
+			adaPaper.InsertCommand.Parameters.Add( "@余边1" , System.Data.OleDb.OleDbType.Char , 15 , "余边1" );
+			adaPaper.InsertCommand.Parameters.Add( "@规格2" , System.Data.OleDb.OleDbType.Char , 15 , "规格2" );
+			adaPaper.InsertCommand.Parameters.Add( "@开法2" , System.Data.OleDb.OleDbType.Char , 15 , "开法2" );
+			adaPaper.InsertCommand.Parameters.Add( "@余边2" , System.Data.OleDb.OleDbType.Char , 15 , "余边2" );
+			adaPaper.InsertCommand.Parameters.Add( "@规格3" , System.Data.OleDb.OleDbType.Char , 15 , "规格3" );
+			adaPaper.InsertCommand.Parameters.Add( "@开法3" , System.Data.OleDb.OleDbType.Char , 15 , "开法3" );
+			adaPaper.InsertCommand.Parameters.Add( "@余边3" , System.Data.OleDb.OleDbType.Char , 15 , "余边3" );
+			adaPaper.InsertCommand.Parameters.Add( "@规格4" , System.Data.OleDb.OleDbType.Char , 15 , "规格4" );
+			adaPaper.InsertCommand.Parameters.Add( "@开法4" , System.Data.OleDb.OleDbType.Char , 15 , "开法4" );
+			adaPaper.InsertCommand.Parameters.Add( "@余边4" , System.Data.OleDb.OleDbType.Char , 15 , "余边4" );
+			adaPaper.InsertCommand.Parameters.Add( "@规格5" , System.Data.OleDb.OleDbType.Char , 15 , "规格5" );
+			adaPaper.InsertCommand.Parameters.Add( "@开法5" , System.Data.OleDb.OleDbType.Char , 15 , "开法5" );
+			adaPaper.InsertCommand.Parameters.Add( "@余边5" , System.Data.OleDb.OleDbType.Char , 15 , "余边5" );
+			adaPaper.InsertCommand.Parameters.Add( "@备注" , System.Data.OleDb.OleDbType.VarChar , 200 , "备注" );
 
 			// 更新命令
 			String UpdateCmdText="UPDATE PaperStandard SET 纸张标准=@纸张标准,开幅=@开幅,规格1=@规格1,开法1=@开法1,余边1=@余边1,规格2=@规格2,开法2=@开法2,余边2=@余边2,规格3=@规格3,开法3=@开法3,余边3=@余边3,规格4=@规格4,开法4=@开法4,余边4=@余边4,规格5=@规格5,开法5=@开法5,余边5=@余边5,备注=@备注 WHERE 编号=@编号";
-			adaCustomer.UpdateCommand = new OleDbCommand ( UpdateCmdText , OConn );
-			adaCustomer.UpdateCommand.Parameters.Add( "@纸张标准" , System.Data.OleDb.OleDbType.Char , 15 , "纸张标准" );
-			adaCustomer.UpdateCommand.Parameters.Add( "@开幅" , System.Data.OleDb.OleDbType.Char , 15 , "开幅" );
-			adaCustomer.UpdateCommand.Parameters.Add( "@规格1" , System.Data.OleDb.OleDbType.Char , 15 , "规格1" );
-			adaCustomer.UpdateCommand.Parameters.Add( "@开法1" , System.Data.OleDb.OleDbType.Char , 15 , "开法1" );
-			adaCustomer.UpdateCommand.Parameters.Add( "@余边1" , System.Data.OleDb.OleDbType.Char , 15 , "余边1" );
-			adaCustomer.UpdateCommand.Parameters.Add( "@规格2" , System.Data.OleDb.OleDbType.Char , 15 , "规格2" );
-			adaCustomer.UpdateCommand.Parameters.Add( "@开法2" , System.Data.OleDb.OleDbType.Char , 15 , "开法2" );
-			adaCustomer.UpdateCommand.Parameters.Add( "@余边2" , System.Data.OleDb.OleDbType.Char , 15 , "余边2" );
-			adaCustomer.UpdateCommand.Parameters.Add( "@规格3" , System.Data.OleDb.OleDbType.Char , 15 , "规格3" );
-			adaCustomer.UpdateCommand.Parameters.Add( "@开法3" , System.Data.OleDb.OleDbType.Char , 15 , "开法3" );
-			adaCustomer.UpdateCommand.Parameters.Add( "@余边3" , System.Data.OleDb.OleDbType.Char , 15 , "余边3" );
-			adaCustomer.UpdateCommand.Parameters.Add( "@规格4" , System.Data.OleDb.OleDbType.Char , 15 , "规格4" );
-			adaCustomer.UpdateCommand.Parameters.Add( "@开法4" , System.Data.OleDb.OleDbType.Char , 15 , "开法4" );
-			adaCustomer.UpdateCommand.Parameters.Add( "@余边4" , System.Data.OleDb.OleDbType.Char , 15 , "余边4" );
-			adaCustomer.UpdateCommand.Parameters.Add( "@规格5" , System.Data.OleDb.OleDbType.Char , 15 , "规格5" );
-			adaCustomer.UpdateCommand.Parameters.Add( "@开法5" , System.Data.OleDb.OleDbType.Char , 15 , "开法5" );
-			adaCustomer.UpdateCommand.Parameters.Add( "@余边5" , System.Data.OleDb.OleDbType.Char , 15 , "余边5" );
-			adaCustomer.UpdateCommand.Parameters.Add( "@备注" , System.Data.OleDb.OleDbType.VarChar , 200 , "备注" );
+			adaPaper.UpdateCommand = new OleDbCommand ( UpdateCmdText , OConn );
+			adaPaper.UpdateCommand.Parameters.Add( "@纸张标准" , System.Data.OleDb.OleDbType.Char , 15 , "纸张标准" );
+			adaPaper.UpdateCommand.Parameters.Add( "@开幅" , System.Data.OleDb.OleDbType.Char , 15 , "开幅" );
+			adaPaper.UpdateCommand.Parameters.Add( "@规格1" , System.Data.OleDb.OleDbType.Char , 15 , "规格1" );
+			adaPaper.UpdateCommand.Parameters.Add( "@开法1" , System.Data.OleDb.OleDbType.Char , 15 , "开法1" );
+			adaPaper.UpdateCommand.Parameters.Add( "@余边1" , System.Data.OleDb.OleDbType.Char , 15 , "余边1" );
+			adaPaper.UpdateCommand.Parameters.Add( "@规格2" , System.Data.OleDb.OleDbType.Char , 15 , "规格2" );
+			adaPaper.UpdateCommand.Parameters.Add( "@开法2" , System.Data.OleDb.OleDbType.Char , 15 , "开法2" );
+			adaPaper.UpdateCommand.Parameters.Add( "@余边2" , System.Data.OleDb.OleDbType.Char , 15 , "余边2" );
+			adaPaper.UpdateCommand.Parameters.Add( "@规格3" , System.Data.OleDb.OleDbType.Char , 15 , "规格3" );
+			adaPaper.UpdateCommand.Parameters.Add( "@开法3" , System.Data.OleDb.OleDbType.Char , 15 , "开法3" );
+			adaPaper.UpdateCommand.Parameters.Add( "@余边3" , System.Data.OleDb.OleDbType.Char , 15 , "余边3" );
+			adaPaper.UpdateCommand.Parameters.Add( "@规格4" , System.Data.OleDb.OleDbType.Char , 15 , "规格4" );
+			adaPaper.UpdateCommand.Parameters.Add( "@开法4" , System.Data.OleDb.OleDbType.Char , 15 , "开法4" );
+			adaPaper.UpdateCommand.Parameters.Add( "@余边4" , System.Data.OleDb.OleDbType.Char , 15 , "余边4" );
+			adaPaper.UpdateCommand.Parameters.Add( "@规格5" , System.Data.OleDb.OleDbType.Char , 15 , "规格5" );
+			adaPaper.UpdateCommand.Parameters.Add( "@开法5" , System.Data.OleDb.OleDbType.Char , 15 , "开法5" );
+			adaPaper.UpdateCommand.Parameters.Add( "@余边5" , System.Data.OleDb.OleDbType.Char , 15 , "余边5" );
+			adaPaper.UpdateCommand.Parameters.Add( "@备注" , System.Data.OleDb.OleDbType.VarChar , 200 , "备注" );
 			// @编号 is added last because it is the last placeholder in UpdateCmdText, after the SET
 			// list.
-			OleDbParameter selectParam = adaCustomer.UpdateCommand.Parameters.Add( "@编号" , System.Data.OleDb.OleDbType.Integer , 4 , "编号" );
+			OleDbParameter keyParam = adaPaper.UpdateCommand.Parameters.Add( "@编号" , System.Data.OleDb.OleDbType.Integer , 4 , "编号" );
 			// The key must come from the Original row version so the WHERE clause still finds the
 			// stored record after 编号 has been edited in memory.
-			selectParam.SourceVersion = DataRowVersion.Original;
+			keyParam.SourceVersion = DataRowVersion.Original;
 
 			// 删除命令
 			String DeleteCmdText = "DELETE FROM PaperStandard WHERE 编号=@编号";
-			adaCustomer.DeleteCommand = new OleDbCommand ( DeleteCmdText , OConn );
-			selectParam = adaCustomer.DeleteCommand.Parameters.Add( "@编号" , System.Data.OleDb.OleDbType.Integer , 4 , "编号" );
-			selectParam.SourceVersion = DataRowVersion.Original;
+			adaPaper.DeleteCommand = new OleDbCommand ( DeleteCmdText , OConn );
+			keyParam = adaPaper.DeleteCommand.Parameters.Add( "@编号" , System.Data.OleDb.OleDbType.Integer , 4 , "编号" );
+			keyParam.SourceVersion = DataRowVersion.Original;
 			#endregion
 
 			try
@@ -481,12 +471,11 @@ namespace DB
 				// Only Added, Modified and Deleted rows are sent; on success the adapter accepts
 				// the changes, so a later Cancel can no longer roll them back. Any failure is
 				// swallowed and reported only as false.
-				adaCustomer.Update( _paperDataSet , "PaperStandard" );
+				adaPaper.Update( _paperDataSet , "PaperStandard" );
 				return true ;
 			}
-			catch( Exception e)
+			catch( Exception )
 			{
-				string strError = e.Message;
 				return false ;
 			}
 		}
