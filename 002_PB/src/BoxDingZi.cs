@@ -42,8 +42,7 @@ namespace PB
 				//当传入盒数量是交叠时（暂不考虑交穿），则按交叠算
 				if(DPCount.HBoxN != 0) 
 				{
-					PBCount pbc = new PBCount();
-					pbc = DPCount;
+					PBCount pbc = DPCount;
 					pbc.VBoxN2 = pbc.VBoxN;
 					return pbc;
 				}

@@ -37,8 +37,7 @@ namespace PB
 				//当传入盒数量是交叠时（暂不考虑交穿），则按交叠算
 				if(DPCount.HBoxN != 0) 
 				{
-					PBCount pbc = new PBCount();
-					pbc = DPCount;
+					PBCount pbc = DPCount;
 					// With a caller-given count, both row kinds get the same column count.
 					pbc.HBoxN2 = pbc.HBoxN;
 					return pbc;

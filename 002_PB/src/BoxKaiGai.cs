@@ -71,11 +71,9 @@ namespace PB
                 PBCount C;
                 int hBoxN, vBoxN,vBoxN2;
 
-                // With a fixed count, both column kinds get the same row count. DPCount is
-                // assigned over the new PBCount, so the new one is not used.
+                // With a fixed count, both column kinds get the same row count.
                 if (DPCount.HBoxN != 0)
                 {
-                    C = new PBCount();
                     C = DPCount;
                     C.VBoxN2 = C.VBoxN;
                     return C;

@@ -7,7 +7,7 @@ namespace PB
 	/// 盒子形状
 	/// 它详述了盒子在纸上的排列，最终的图形由此绘制出来。
 	/// </summary>
-	public abstract partial class BoxShape
+	public abstract class BoxShape
 	{
 
 		/// <summary>

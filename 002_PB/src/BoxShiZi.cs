@@ -45,9 +45,7 @@ namespace PB
                 // A fixed count is copied with the odd-row count set equal to the even-row count.
                 if (DPCount.HBoxN != 0)
                 {
-                    PBCount result;
-                    result = new PBCount();
-                    result = DPCount;
+                    PBCount result = DPCount;
                     result.HBoxN2 = result.HBoxN;
                     return result;
                 }

@@ -128,93 +128,78 @@ namespace PB
 			{
 				case BoxSort.Plane :
 				{
-					Plane plane = new Plane();
-					ibox = plane;
+					ibox = new Plane();
 					break;
 				}
 				case BoxSort.Ellipse :
 				{
-					BoxEllipse boxellipse = new BoxEllipse();
-					ibox = boxellipse;
+					ibox = new BoxEllipse();
 					break;
 				}
 				case BoxSort.EllipsePlane :
 				{
-					BoxEllipsePlane boxellipseplane = new BoxEllipsePlane();
-					ibox = boxellipseplane;
+					ibox = new BoxEllipsePlane();
 					break;
 				}
 				case BoxSort.ShuangGai :
 				{
-					BoxShuangGai boxshuanggai = new BoxShuangGai();
-					ibox = boxshuanggai;
+					ibox = new BoxShuangGai();
 					break;
 				}
 				case BoxSort.JiaoCha :
 				{
-					BoxJiaoCha boxjiaocha = new BoxJiaoCha();
-					ibox = boxjiaocha;
+					ibox = new BoxJiaoCha();
 					break;
 				}
 				case BoxSort.YaoHe :
 				{
-					BoxYaoHe boxyaohe = new BoxYaoHe();
-					ibox = boxyaohe;
+					ibox = new BoxYaoHe();
 					break;
 				}
 				case BoxSort.DingZi :
 				{
-					BoxDingZi boxdingzi = new BoxDingZi();
-					ibox = boxdingzi;
+					ibox = new BoxDingZi();
 					break;
 				}
 				case BoxSort.DingZiPlane :
 				{
-					BoxDingZiPlane boxdingziplane = new BoxDingZiPlane();
-					ibox = boxdingziplane;
+					ibox = new BoxDingZiPlane();
 					break;
 				}
 				case BoxSort.KaiGai :
 				{
-					BoxKaiGai boxkaigai = new BoxKaiGai();
-					ibox = boxkaigai;
+					ibox = new BoxKaiGai();
 					break;
 				}
 				case BoxSort.KaiGaiPlane :
 				{
-					BoxKaiGaiPlane boxkaigaiplane= new BoxKaiGaiPlane();
-					ibox = boxkaigaiplane;
+					ibox = new BoxKaiGaiPlane();
 					break;
 				}
 				case BoxSort.KaiGaiS :
 				{
-					BoxKaiGaiS boxkaigaiS = new BoxKaiGaiS();
-					ibox = boxkaigaiS;
+					ibox = new BoxKaiGaiS();
 					break;
 				}
 				case BoxSort.TiHe :
 				{
-					BoxTiHe boxtihe = new BoxTiHe();
-					ibox = boxtihe;
+					ibox = new BoxTiHe();
 					break;
 				}
 				case BoxSort.ShiZi :
 				{
-					BoxShiZi boxshizi = new BoxShiZi();
-					ibox = boxshizi;
+					ibox = new BoxShiZi();
 					break;
 				}
 				case BoxSort.ShiZiPlane :
 				{
-					BoxShiZiPlane boxshiziplane = new BoxShiZiPlane();
-					ibox = boxshiziplane;
+					ibox = new BoxShiZiPlane();
 					break;
 				}
 				// Unknown styles fall back to Plane.
 				default :
 				{
-					Plane plane = new Plane();
-					ibox = plane;
+					ibox = new Plane();
 					break;
 				}
 			}

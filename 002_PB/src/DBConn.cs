@@ -38,7 +38,7 @@ namespace PB
 			}
 			catch(OleDbException er)
 			{
-				MessageBox.Show( "打开此资料失败！因为:\n\n" + er.Message.ToString()+ "", "错误提示", MessageBoxButtons.OK, MessageBoxIcon.Error );
+				MessageBox.Show( "打开此资料失败！因为:\n\n" + er.Message, "错误提示", MessageBoxButtons.OK, MessageBoxIcon.Error );
 				return false;
 			}		
 		}
@@ -88,21 +88,15 @@ namespace PB
 			
 			if (!openConn()) return null;
 			OleDbCommand myCommand = new OleDbCommand(selectStr, myConnection);
-			OleDbDataReader myDataReader;
-
 			try
 			{
-				myDataReader = myCommand.ExecuteReader();
-				return myDataReader;
+				return myCommand.ExecuteReader();
 			}
 			catch(OleDbException er)
 			{
                 
-				MessageBox.Show( "操作失败！因为:\n\n" + er.Message.ToString()+ "", "错误提示", MessageBoxButtons.OK, MessageBoxIcon.Error );
+				MessageBox.Show( "操作失败！因为:\n\n" + er.Message, "错误提示", MessageBoxButtons.OK, MessageBoxIcon.Error );
 				return null;
-			}
-			finally
-			{
 			}
 		}
 
@@ -115,20 +109,14 @@ namespace PB
 		{
 			if (!openConn()) return null;
 			OleDbCommand myCommand = new OleDbCommand(selectStr, myConnection);
-			OleDbDataReader myDataReader;
-
 			try
 			{
-				myDataReader = myCommand.ExecuteReader();
-				return myDataReader;
+				return myCommand.ExecuteReader();
 			}
 			catch(OleDbException er)
 			{
-				MessageBox.Show( "操作失败！因为:\n\n" + er.Message.ToString()+ "", "错误提示", MessageBoxButtons.OK, MessageBoxIcon.Error );
+				MessageBox.Show( "操作失败！因为:\n\n" + er.Message, "错误提示", MessageBoxButtons.OK, MessageBoxIcon.Error );
 				return null;
-			}
-			finally
-			{
 			}
 		}
 		
@@ -184,7 +172,7 @@ namespace PB
 			}
 			catch(OleDbException er)
 			{
-				MessageBox.Show( "操作失败！因为:\n\n" + er.Message.ToString()+ "", "错误提示", MessageBoxButtons.OK, MessageBoxIcon.Error );
+				MessageBox.Show( "操作失败！因为:\n\n" + er.Message, "错误提示", MessageBoxButtons.OK, MessageBoxIcon.Error );
 				return false;
 			}
 			finally
@@ -210,7 +198,7 @@ namespace PB
 			}
 			catch(OleDbException er)
 			{
-				MessageBox.Show( "操作失败！因为:\n\n" + er.Message.ToString()+ "", "错误提示", MessageBoxButtons.OK, MessageBoxIcon.Error );
+				MessageBox.Show( "操作失败！因为:\n\n" + er.Message, "错误提示", MessageBoxButtons.OK, MessageBoxIcon.Error );
 				return false;
 			}
 			finally
@@ -269,7 +257,7 @@ namespace PB
 			}
 			catch(OleDbException er)
 			{
-				MessageBox.Show( "操作失败！因为:\n\n" + er.Message.ToString()+ "", "错误提示", MessageBoxButtons.OK, MessageBoxIcon.Error );
+				MessageBox.Show( "操作失败！因为:\n\n" + er.Message, "错误提示", MessageBoxButtons.OK, MessageBoxIcon.Error );
 				return false;
 			}
 			finally

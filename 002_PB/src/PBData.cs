@@ -103,7 +103,7 @@ namespace PB
 
 		KeyValue kv = new KeyValue( fields, values );
 		
-			bool result = insertCommand("PBData", kv.Key, kv.Value);
+			insertCommand("PBData", kv.Key, kv.Value);
 			
 	}
 
@@ -154,9 +154,8 @@ namespace PB
 				myDataReader.Close();
 				return returns;
 			}
-			catch ( Exception er )
+			catch ( Exception )
 			{
-				string str = er.Message;
 				return null;
 			}
 			finally
@@ -172,7 +171,7 @@ namespace PB
 		/// <returns>PBResults</returns>
 		public PBResults openFromDB( int id )
 		{
-			int[] numbers = new int[2];
+			int[] numbers;
 
 			ArrayList fields = new ArrayList();
 			fields.Add("*");
@@ -263,7 +262,7 @@ namespace PB
 			}
 			catch (Exception er)
 			{
-				MessageBox.Show( "打开错误！因为:\n\n" + er.Message.ToString()+ "", "错误提示", MessageBoxButtons.OK, MessageBoxIcon.Error );
+				MessageBox.Show( "打开错误！因为:\n\n" + er.Message, "错误提示", MessageBoxButtons.OK, MessageBoxIcon.Error );
 				return new PBResults();
 			}
 			finally

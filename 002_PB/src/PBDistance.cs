@@ -6,7 +6,7 @@ namespace PB
 	public struct PBDistance
 	{
 		private int hDistance;
-		private int vdistance;
+		private int vDistance;
 		public int HDistance
 		{
 			get { return this.hDistance; }
@@ -14,14 +14,14 @@ namespace PB
 		}
 		public int VDistance
 		{
-			get { return this.vdistance; }
-			set { this.vdistance = value; }
+			get { return this.vDistance; }
+			set { this.vDistance = value; }
 		}
 
 		public PBDistance(int hDistance,int vDistance)
 		{
 			this.hDistance = hDistance;
-			this.vdistance = vDistance;
+			this.vDistance = vDistance;
 		}
 	}
 }
