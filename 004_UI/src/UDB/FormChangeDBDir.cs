@@ -251,8 +251,7 @@ namespace UI.UDB
              { 
                  opath=this.textBoxImportPath.Text.Trim();
                  npath=tpath;
-                 int f=CopyDBData(opath,npath);
-                if (f!=1) return;
+                 if (CopyDBData(opath,npath)!=1) return;
              }
             else
             {
@@ -260,8 +259,7 @@ namespace UI.UDB
                 // chosen folder. Nothing is copied when that folder is the default.
                 opath=Environment.CurrentDirectory+"\\Data";
                 npath=tpath;
-                int f=CopyDBData(opath,npath);
-                if (f!=1) return;
+                if (CopyDBData(opath,npath)!=1) return;
             }
               if (OutputDBPath(tpath)!=1) return;
               this.Close();
@@ -293,14 +291,10 @@ namespace UI.UDB
                 return dbpath.Trim();
                 
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string errinfo=e.Message;
                 MessageBox.Show("数据库存放路径加载出错！","出错",MessageBoxButtons.OK,MessageBoxIcon.Error);
                 return null;
-            }
-            finally
-            {
             }
             
             

@@ -121,9 +121,8 @@ namespace UI.UPB
                 // Resource names are trimmed first, so surrounding spaces in the name do not
                 // change which image is found.
                 return(System.Drawing.Image)rm.GetObject(imagename.Trim());
-			}catch(Exception ex)
+			}catch(Exception)
 			{
-				string str = ex.Message;
 				MessageBox.Show("翻转按钮图片加载失败!","错误",MessageBoxButtons.OK,MessageBoxIcon.Error);
 				return null;
 			}
@@ -141,8 +140,7 @@ namespace UI.UPB
 				try{
 					this.pictureBox.Image = pic;
 				}
-				catch(Exception exp){
-					string exStr=exp.Message;
+				catch(Exception){
 				}
 			}
 		}

@@ -20,7 +20,7 @@ namespace UI.UPB
 
 		private static readonly string[] boxSortNames = { "矩形", "圆形", "圆形", "双盖型", "交叉型", "药盒型", "丁字普通型", "丁字普通型", "丁字开盖型", "丁字开盖型", "丁字开盖加强型", "提盒型", "十字盒型", "十字盒型" };
 		// 矩形拼法: each of these styles has its rectangular arrangement at the same place below.
-		private static readonly PB.BoxSort[] planeStyles = { PB.BoxSort.Ellipse, PB.BoxSort.DingZi, PB.BoxSort.KaiGai, PB.BoxSort.ShiZi };
+		private static readonly PB.BoxSort[] stylesWithPlane = { PB.BoxSort.Ellipse, PB.BoxSort.DingZi, PB.BoxSort.KaiGai, PB.BoxSort.ShiZi };
 		private static readonly PB.BoxSort[] planeSorts = { PB.BoxSort.EllipsePlane, PB.BoxSort.DingZiPlane, PB.BoxSort.KaiGaiPlane, PB.BoxSort.ShiZiPlane };
 
 		private CPB cpb = new CPB();
@@ -76,7 +76,7 @@ namespace UI.UPB
 			this.panelInput.Visible = false;
 			string[] sizeNames = { "Length", "Width", "Height", "Binding", "InsertTongue", "InnerTongue", "BottomHeight" };
 			string[] sizeCaptions = { "长", "宽", "高", "粘位", "插舌", "内舌", "底高" };
-			for (int i = 0; i < 7; i++)
+			for (int i = 0; i < this.sizeBoxes.Length; i++)
 				this.sizeBoxes[i] = newTextBox("textBox" + sizeNames[i], sizeCaptions[i], i % 2, i / 2);
 			this.checkBoxPlane = newCheckBox("checkBoxPlane", "矩形拼法", 150, 3 * 28 + 8);
 			this.textBoxHDistance = newTextBox("textBoxHDistance", "横向间距", 0, 4);
@@ -203,8 +203,8 @@ namespace UI.UPB
 				!flat && boxSort != PB.BoxSort.KaiGaiS,
 				glued && boxSort != PB.BoxSort.TiHe || boxSort == PB.BoxSort.KaiGai || boxSort == PB.BoxSort.KaiGaiS,
 				boxSort == PB.BoxSort.JiaoCha || boxSort == PB.BoxSort.TiHe };
-			for (int i = 0; i < 7; i++) this.sizeBoxes[i].Enabled = enabled && reads[i];
-			this.checkBoxPlane.Enabled = enabled && Array.IndexOf(planeStyles, boxSort) >= 0;
+			for (int i = 0; i < this.sizeBoxes.Length; i++) this.sizeBoxes[i].Enabled = enabled && reads[i];
+			this.checkBoxPlane.Enabled = enabled && Array.IndexOf(stylesWithPlane, boxSort) >= 0;
 		}
 
 		public void openPanelInput()
@@ -257,14 +257,14 @@ namespace UI.UPB
 		private void layOut()
 		{
 			int[] sizes = new int[7];
-			for (int i = 0; i < 7; i++)
+			for (int i = 0; i < this.sizeBoxes.Length; i++)
 				if (this.sizeBoxes[i].Enabled && !readNumber(this.sizeBoxes[i], true, out sizes[i])) return;
 			int hDistance, vDistance, paperLength, paperWidth, hCount, vCount;
 			if (!readNumber(this.textBoxHDistance, false, out hDistance) || !readNumber(this.textBoxVDistance, false, out vDistance)
 				|| !readNumber(this.textBoxPaperLength, false, out paperLength) || !readNumber(this.textBoxPaperWidth, false, out paperWidth)
 				|| !readNumber(this.textBoxHCount, false, out hCount) || !readNumber(this.textBoxVCount, false, out vCount)) return;
 
-			int plane = Array.IndexOf(planeStyles, this.BoxSort);
+			int plane = Array.IndexOf(stylesWithPlane, this.BoxSort);
 			PB.BoxSort boxSort = plane >= 0 && this.checkBoxPlane.Checked ? planeSorts[plane] : this.BoxSort;
 			BoxLWH boxLWH = new BoxLWH(sizes[0], sizes[1], sizes[2]);
 			BoxBII boxBII = new BoxBII(sizes[3], sizes[4], sizes[5], sizes[6]);
@@ -382,11 +382,11 @@ namespace UI.UPB
 			if (this.listBoxRecords.SelectedIndex < 0) return;
 			PBResults r = this.cpb.openFromDB(Convert.ToInt32(this.recordIds[this.listBoxRecords.SelectedIndex]));
 			int plane = Array.IndexOf(planeSorts, r.BoxSort);
-			this.BoxSort = plane >= 0 ? planeStyles[plane] : r.BoxSort;
+			this.BoxSort = plane >= 0 ? stylesWithPlane[plane] : r.BoxSort;
 			SetPBMainUI(this.BoxSort, true);
 			this.checkBoxPlane.Checked = plane >= 0;
 			int[] sizes = { r.BoxLWH.BoxLength, r.BoxLWH.BoxWidth, r.BoxLWH.BoxHeight, r.BoxBII.BoxBinding, r.BoxBII.BoxInsertTongue, r.BoxBII.BoxInnerTongue, r.BoxBII.BoxBottomHeight };
-			for (int i = 0; i < 7; i++) this.sizeBoxes[i].Text = sizes[i].ToString();
+			for (int i = 0; i < this.sizeBoxes.Length; i++) this.sizeBoxes[i].Text = sizes[i].ToString();
 			this.textBoxHDistance.Text = r.Distance.HNumber.ToString();
 			this.textBoxVDistance.Text = r.Distance.VNumber.ToString();
 			this.textBoxPaperLength.Text = r.PaperSize.HNumber.ToString();

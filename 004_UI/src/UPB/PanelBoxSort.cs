@@ -5,7 +5,6 @@ namespace UI.UPB
 	using System.ComponentModel;
 	using System.Drawing;
 	using System.Resources;
-	using System.Runtime.CompilerServices;
 	using System.Windows.Forms;
 
 	public class PanelBoxSort : UserControl
@@ -34,7 +33,7 @@ namespace UI.UPB
 
 		protected override void Dispose(bool disposing)
 		{
-			if ((disposing && (this.components != null)))
+			if (disposing && this.components != null)
 			{
 				this.components.Dispose();
 			}
@@ -187,11 +186,11 @@ namespace UI.UPB
 			this.pictureBoxShiZi.MouseEnter += new EventHandler(this.pictureBoxEnter);
 			this.pictureBoxShiZi.MouseLeave += new EventHandler(this.pictureBoxLeave);
 			this.vScrollBarBoxSort.Dock = DockStyle.Right;
-			this.vScrollBarBoxSort.LargeChange = 0xb4;
-			this.vScrollBarBoxSort.Location = new Point(0x75, 0);
+			this.vScrollBarBoxSort.LargeChange = 180;
+			this.vScrollBarBoxSort.Location = new Point(117, 0);
 			this.vScrollBarBoxSort.Maximum = 720;
 			this.vScrollBarBoxSort.Name = "vScrollBarBoxSort";
-			this.vScrollBarBoxSort.Size = new Size(0x17, 360);
+			this.vScrollBarBoxSort.Size = new Size(23, 360);
 			this.vScrollBarBoxSort.SmallChange = 90;
 			this.vScrollBarBoxSort.TabIndex = 0;
 			this.vScrollBarBoxSort.Scroll += new ScrollEventHandler(this.vScrollBarBoxSort_Scroll);
@@ -237,7 +236,7 @@ namespace UI.UPB
 			// leave while the pointer is still on it: keep the highlight then.
 			PictureBox box = (PictureBox) sender;
 			if (box.Visible && box.RectangleToScreen(box.ClientRectangle).Contains(Control.MousePosition)) return;
-			((PictureBox) sender).BorderStyle = BorderStyle.FixedSingle;
+			box.BorderStyle = BorderStyle.FixedSingle;
 		}
 
 		private void selectBoxSort(object sender, EventArgs e)
