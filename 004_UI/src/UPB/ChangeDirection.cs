@@ -18,7 +18,7 @@ namespace UI.UPB
 		private Bitmap pic=new Bitmap(60, 60);
 		private Pen pen = new Pen(Color.Black,1) ;
 		private	SolidBrush brush = new SolidBrush(Color.FromName("Control")) ;
-		private	SolidBrush brushBlack = new SolidBrush(Color.Coral) ;
+		private	SolidBrush brushCoral = new SolidBrush(Color.Coral) ;
 
 		public ChangeDirection()
 		{
@@ -47,7 +47,7 @@ namespace UI.UPB
 				pic.Dispose();
 				pen.Dispose();
 				brush.Dispose();
-				brushBlack.Dispose();
+				brushCoral.Dispose();
 			}
 			base.Dispose( disposing );
 		}
