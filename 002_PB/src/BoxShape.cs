@@ -220,7 +220,7 @@ namespace PB
 		/// </summary>
 		private void drawFlap(Rectangle r, int fixedSide, bool rounded)
 		{
-			// Local points: u runs along the fixed edge, v away from it.
+			// Local points: X runs along the fixed edge, Y away from it.
 			int length = fixedSide < 2 ? r.Width : r.Height;
 			int depth = fixedSide < 2 ? r.Height : r.Width;
 			int cut = System.Math.Min(depth, length / 4);
